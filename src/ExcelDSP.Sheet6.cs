@@ -13,6 +13,30 @@ namespace ExcelDSP
     [global::System.Security.Permissions.PermissionSetAttribute(global::System.Security.Permissions.SecurityAction.Demand, Name = "FullTrust")]
     public sealed partial class AM : Microsoft.Office.Tools.Excel.WorksheetBase
     {
+        // Data rows start at begrow; it is also the default exponent written into C5.
+        private readonly int begrow = 10;
+        // Demod's low-pass has a fixed 4000 Hz cutoff, so fs must stay above 8000.
+        private const int fs_min = 11025;
+        private const int fs_max = 192000;
+        // begrow + 2^lenlog - 1 must stay within the sheet's last row, 1048576.
+        private const int lenlog_max = 19;
+        // Past this exponent the cell writes are slow, so the user is asked first.
+        private const int lenlog_warn = 13;
+        // Columns E..N of the data rows.
+        private enum col { time = 5, source, dsb_env, dsb_mod, dsb_dem, ssb_mod, ssb_dem, freq, dsb_spec, ssb_spec }
+
+        private int fs;
+        private int lenlog;
+        private int startindex;
+        private double[] src;
+        private FFT fft;
+        private AM_DSB dsb;
+        private AM_SSB ssb;
+        private double[] mod_dsb;
+        private double[] mod_ssb;
+        private double[] dem_dsb;
+        private double[] dem_ssb;
+
         /// <summary>
         /// The window length is 2^lenlog. lenlog is checked to be 1..lenlog_max before use, so the
         /// shift cannot go negative. Example: lenlog 12 gives 4096.

@@ -153,6 +153,25 @@ namespace ExcelDSP
     
     }
 
+    // ExcelDSP's array utilities as extension methods on double[]
+    static class ExcelDSPExtensions
+    {
+        public static double[] Detrend(this double[] x)
+        {
+            return ExcelDSP.Detrend(x);
+        }
+
+        public static double NormInf(this double[] x)
+        {
+            return ExcelDSP.NormInf(x);
+        }
+
+        public static double[] Hamming(this double[] x)
+        {
+            return ExcelDSP.Hamming(x);
+        }
+    }
+
     // Butterworth LPF as a cascade of 2nd order sections
     class Butterworth_LPF : ExcelDSP
     {

@@ -9,6 +9,14 @@ namespace ExcelDSP
 {
     public partial class IIRresonator
     {
+        // The sampling frequencies the sheet accepts; its default is 8000.
+        private const int fs_min = 2000;
+        private const int fs_max = 48000;
+        // The frequency columns: fH (G) for the response, written into H; fg (K) for the sines, into L.
+        private enum Col { fH = 7, fg = 11 }
+        // The designed filter; null until buttonFilterDesign is clicked.
+        private IIR iir;
+
         private void IIRresonator_ActivateEvent()
         {
             labelPleaseWait.Visible = false;
@@ -41,19 +49,7 @@ namespace ExcelDSP
         {
             int fs;
             double[] x;
-            try
-            {
-                // An empty or non-integer cell makes the parse throw. The range check throws into
-                // the same catch, so both cases show one message.
-                fs = int.Parse(this.Range["$C$3"].Value2.ToString());
-                if (fs < fs_min || fs > fs_max) throw new Exception();
-            }
-            catch
-            {
-                MessageBox.Show("サンプリング周波数セルの読込に失敗しました。（サンプリング周波数は " +
-                                fs_min.ToString() + " から " + fs_max.ToString() + " までの整数値としてください。）");
-                return;
-            }
+            if (!this.readfs(out fs)) return;
             try
             {
                 x = this.sinwave(new double[] { 329.6, 784.0, 2093.6 }, fs);
@@ -69,6 +65,24 @@ namespace ExcelDSP
             }
 
         }
+        private bool readfs(out int fs)
+        {
+            fs = 0;
+            try
+            {
+                // An empty or non-integer cell makes the parse throw. The range check throws into
+                // the same catch, so both cases show one message.
+                fs = int.Parse(this.Range["$C$3"].Value2.ToString());
+                if (fs < fs_min || fs > fs_max) throw new Exception();
+            }
+            catch
+            {
+                MessageBox.Show("サンプリング周波数セルの読込に失敗しました。（サンプリング周波数は " +
+                                fs_min.ToString() + " から " + fs_max.ToString() + " までの整数値としてください。）");
+                return false;
+            }
+            return true;
+        }
         private double[] sinwave(double[] f, int fs)
         {
             // The tone lasts two seconds, so at fs = 8000 there are 16000 samples.
@@ -79,6 +93,67 @@ namespace ExcelDSP
                 foreach (double f0 in f) ret[k] += System.Math.Sin(2 * System.Math.PI * f0 * k / fs);
             }
             return ret;
+        }
+        private void buttonFilterDesign_Click(object sender, EventArgs e)
+        {
+            int fs;
+            double a1, a2, b0;
+            if (!this.readfs(out fs)) return;
+            try
+            {
+                // The coefficients are the values the sheet computes in F8:F10.
+                a1 = double.Parse(this.Range["$F$8"].Value2.ToString());
+                a2 = double.Parse(this.Range["$F$9"].Value2.ToString());
+                b0 = double.Parse(this.Range["$F$10"].Value2.ToString());
+            }
+            catch
+            {
+                MessageBox.Show("フィルタ係数セル (F8:F10) の読込に失敗しました。（係数は実数としてください。）");
+                return;
+            }
+            labelPleaseWait.Visible = true;
+            // a[0] = -1 is IIR's own sign convention for the denominator.
+            iir = new IIR(new double[] { -1, a1, a2 }, new double[] { b0 });
+            try
+            {
+                // |H| at each frequency of column G, from row 8 down to the first empty cell.
+                for (int r = 8; this.Cells[r, Col.fH].Value2 != null; r++)
+                {
+                    double f = double.Parse(this.Cells[r, Col.fH].Value2.ToString());
+                    this.Cells[r, (int)Col.fH + 1].Value2 = iir.Characteristics(2 * Math.PI * f / fs).Magnitude;
+                }
+            }
+            catch
+            {
+                MessageBox.Show("周波数特性のセル書き込みに失敗しました。（G 列の周波数は実数としてください。）");
+            }
+            labelPleaseWait.Visible = false;
+            buttonPlayFilt.Enabled = true;
+            buttonAppliSin.Enabled = true;
+        }
+        private void buttonAppliSin_Click(object sender, EventArgs e)
+        {
+            int fs;
+            if (!this.readfs(out fs)) return;
+            labelPleaseWait.Visible = true;
+            try
+            {
+                // A unit sine of each frequency of column K through the filter. The amplitude it
+                // settles to is sqrt(2 Var) of the second half of the output.
+                for (int r = 8; this.Cells[r, Col.fg].Value2 != null; r++)
+                {
+                    double f = double.Parse(this.Cells[r, Col.fg].Value2.ToString());
+                    double[] y = iir.Apply(this.sinwave(new double[] { f }, fs));
+                    double[] settled = new double[y.Length / 2];
+                    Array.Copy(y, y.Length - settled.Length, settled, 0, settled.Length);
+                    this.Cells[r, (int)Col.fg + 1].Value2 = Math.Sqrt(2 * ExcelDSP.Var(settled));
+                }
+            }
+            catch
+            {
+                MessageBox.Show("正弦波のフィルタリング結果のセル書き込みに失敗しました。（K 列の周波数は実数としてください。）");
+            }
+            labelPleaseWait.Visible = false;
         }
         private void buttonInitialize_Click(object sender, EventArgs e)
         {

@@ -19,6 +19,30 @@ namespace ExcelDSP
     [StartupObject(5)]
     public sealed partial class IIRresonator : WorksheetBase
     {
+        internal Microsoft.Office.Tools.Excel.Chart Chart_1;
+        internal Microsoft.Office.Tools.Excel.Chart Chart_2;
+        internal Microsoft.Office.Tools.Excel.Controls.Button buttonFilterDesign;
+        internal Microsoft.Office.Tools.Excel.Controls.Button buttonAppliSin;
+        internal Microsoft.Office.Tools.Excel.Controls.Button buttonPlaySrc;
+        internal Microsoft.Office.Tools.Excel.Controls.Label labelPleaseWait;
+        internal Microsoft.Office.Tools.Excel.Controls.Button buttonPlayFilt;
+        internal Microsoft.Office.Tools.Excel.Controls.Button buttonInitialize;
+
+        public IIRresonator(Microsoft.Office.Tools.Excel.Factory factory, IServiceProvider serviceProvider)
+            : base(factory, serviceProvider, "Sheet8", "Sheet8")
+        {
+        }
+
+        private void InternalStartup()
+        {
+            this.buttonInitialize.Click += new EventHandler(this.buttonInitialize_Click);
+            this.buttonFilterDesign.Click += new EventHandler(this.buttonFilterDesign_Click);
+            this.buttonAppliSin.Click += new EventHandler(this.buttonAppliSin_Click);
+            this.buttonPlaySrc.Click += new EventHandler(this.buttonPlaySrc_Click);
+            this.buttonPlayFilt.Click += new EventHandler(this.buttonPlayFilt_Click);
+            this.Change += new DocEvents_ChangeEventHandler(this.IIRresonator_Change);
+            this.ActivateEvent += new DocEvents_ActivateEventHandler(this.IIRresonator_ActivateEvent);
+        }
         [DebuggerNonUserCode]
         [GeneratedCode("Microsoft.VisualStudio.Tools.Office.ProgrammingModel.dll", "10.0.0.0")]
         [EditorBrowsable(EditorBrowsableState.Never)]

@@ -128,6 +128,8 @@ namespace ExcelDSP
             // The FFT is built for this window length. The spectrum handlers depend on fft.RunAbs
             // taking arrays of exactly this length.
             this.fft = new FFT(this.lenlog);
+            // The generated tone is shown, modulated and analysed from its start.
+            this.startindex = 0;
             // 周波数の読込
             int a=0;
             try

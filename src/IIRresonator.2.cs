@@ -35,7 +35,7 @@ namespace ExcelDSP
         }
         private void buttonPlaySrc_Click(object sender, EventArgs e)
         {
-            if (MessageBox.Show("元の音 (239.6 Hz, 784.0 Hz, 2983.6 Hz を周波数成分として持つ和音) を " + 2d + "秒再生します。",
+            if (MessageBox.Show("元の音 (329.6 Hz, 784.0 Hz, 2093.6 Hz を周波数成分として持つ和音) を " + 2d + "秒再生します。",
                 "元の音を聴いてみる", MessageBoxButtons.OKCancel) == DialogResult.OK)
             {
                 this.playaudio(false);

@@ -44,7 +44,7 @@ namespace ExcelDSP.Tests
         public T Run<T>(Func<T> f) => (T)Window.Invoke(f);
 
         /// <summary>
-        /// Clicks the button as a user would. Each question that comes up takes the next answer: a
+        /// Clicks the button on the sheet's tab as a user would. Each question that comes up takes the next answer: a
         /// DialogResult for an OK/Cancel message box, a path (or null to cancel) for a file dialog.
         /// Plain messages are closed with OK. Returns the text of every message box shown.
         /// </summary>
@@ -61,6 +61,7 @@ namespace ExcelDSP.Tests
                         if (form != Window) Answer(form, shown, queue);
                 };
                 timer.Start();
+                Window.Tabs.SelectedTab = Window.Page(sheet);
                 ((Button)sheet.Controls.Single(c => c.Name == button)).PerformClick();
                 timer.Stop();
                 return 0;
@@ -128,14 +129,25 @@ namespace ExcelDSP.Tests
             });
         }
 
-        /// <summary>The samples of the last sound played, read back from the sound stand-in's file.</summary>
+        /// <summary>
+        /// The samples of the last sound played, read back from the sound stand-in's file. Mono
+        /// writes the last half second of a sound when the player's device is released, so the
+        /// released players are collected first.
+        /// </summary>
         public static (double[], int) LastPlayed()
         {
-            var bytes = File.ReadAllBytes(Played);
-            int rate = BitConverter.ToInt32(bytes, 24), data = 12;
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            return ReadWav(File.ReadAllBytes(Played));
+        }
+
+        /// <summary>The first channel of a 16-bit PCM wav, to the end of the file, and its rate.</summary>
+        public static (double[], int) ReadWav(byte[] bytes)
+        {
+            int rate = BitConverter.ToInt32(bytes, 24), align = BitConverter.ToInt16(bytes, 32), data = 12;
             while (System.Text.Encoding.ASCII.GetString(bytes, data, 4) != "data") data += 8 + BitConverter.ToInt32(bytes, data + 4);
-            var x = new double[(bytes.Length - data - 8) / 2];
-            for (int i = 0; i < x.Length; i++) x[i] = BitConverter.ToInt16(bytes, data + 8 + 2 * i) / 32768.0;
+            var x = new double[(bytes.Length - data - 8) / align];
+            for (int i = 0; i < x.Length; i++) x[i] = BitConverter.ToInt16(bytes, data + 8 + align * i) / 32768.0;
             return (x, rate);
         }
 

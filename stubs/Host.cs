@@ -69,7 +69,7 @@ namespace ExcelHost
         public WorkbookWindow(Workbook book)
         {
             Text = "ExcelDSP";
-            ClientSize = new Size(1100, 720);
+            ClientSize = new Size(1240, 720);
             foreach (var sheet in book.Sheets)
                 Tabs.TabPages.Add(new SheetPage(sheet));
             Tabs.Selected += (s, e) => ((SheetPage)e.TabPage).Sheet.RaiseActivate();
@@ -99,14 +99,18 @@ namespace ExcelHost
         public SheetPage(WorksheetBase sheet) : base(sheet.GetType().Name)
         {
             Sheet = sheet;
-            var panel = new Panel { Dock = DockStyle.Left, Width = 250, AutoScroll = true };
-            int top = 8;
+            var panel = new Panel { Dock = DockStyle.Left, Width = 450, AutoScroll = true };
+            // Two columns of controls, in the order the sheet created them.
+            int half = (sheet.Controls.Count + 1) / 2, top = 8;
             foreach (var control in sheet.Controls)
             {
+                if (panel.Controls.Count == half)
+                    top = 8;
+                int left = panel.Controls.Count < half ? 8 : 232;
                 if (control is Label)
-                    control.SetBounds(8, top, 220, control.Font.Height * control.Text.Split('\n').Length + 8);
+                    control.SetBounds(left, top, Math.Max(200, control.PreferredSize.Width), control.Font.Height * control.Text.Split('\n').Length + 8);
                 else
-                    control.SetBounds(8, top, 220, 56);
+                    control.SetBounds(left, top, 200, 56);
                 top += control.Height + 6;
                 panel.Controls.Add(control);
                 // The sheet's own handlers were joined first, so this shows what they wrote.
@@ -114,9 +118,9 @@ namespace ExcelHost
             }
             grid.Columns.Add("row", "");
             grid.Columns[0].ReadOnly = true;
-            grid.Columns[0].Width = 60;
+            grid.Columns[0].Width = 50;
             for (int c = 1; c <= columns; c++)
-                grid.Columns.Add(((char)('A' + c - 1)).ToString(), ((char)('A' + c - 1)).ToString());
+                grid.Columns[grid.Columns.Add(((char)('A' + c - 1)).ToString(), ((char)('A' + c - 1)).ToString())].Width = 80;
             grid.CellValueNeeded += (s, e) => e.Value = e.ColumnIndex == 0 ? (object)(e.RowIndex + 1) : CellText(e.RowIndex + 1, e.ColumnIndex);
             grid.CellValuePushed += (s, e) => Edit(e.RowIndex + 1, e.ColumnIndex, Convert.ToString(e.Value));
             Controls.Add(grid);

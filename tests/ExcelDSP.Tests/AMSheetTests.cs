@@ -79,6 +79,15 @@ namespace ExcelDSP.Tests
         }
 
         [Fact]
+        public void GenerateAsksBeforeALongWindow()
+        {
+            book.Edit(am, "C5", "14");
+            Assert.StartsWith("解析区間長の乗数に大きな値", Assert.Single(book.Click(am, "buttonGenSrc", DialogResult.Cancel)));
+            Assert.Null(book.Value(am, "F10"));
+            Assert.False(book.Enabled(am, "buttonModDSB"));
+        }
+
+        [Fact]
         public void DsbModulationAndSpectrum()
         {
             Generate();

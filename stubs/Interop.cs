@@ -61,7 +61,6 @@ namespace Microsoft.Office.Interop.Excel
                 {
                     case null: cell.Clear(XLClearOptions.Contents); break;
                     case string s: cell.SetValue(s); break;
-                    case bool b: cell.SetValue(b); break;
                     default: cell.SetValue(Convert.ToDouble(value)); break;
                 }
             }

@@ -16,10 +16,8 @@ namespace Microsoft.Office.Tools
         {
             HostContext = serviceProvider;
             ItemProvider = serviceProvider as IHostItemProvider;
-            PrimaryCookie = primaryCookie;
         }
 
-        public string PrimaryCookie { get; }
         public IServiceProvider HostContext { get; }
         public IHostItemProvider ItemProvider { get; }
         public CachedDataHost DataHost { get; } = new CachedDataHost();
@@ -45,7 +43,7 @@ namespace Microsoft.Office.Tools.Excel
 
         public Chart CreateChart(IServiceProvider serviceProvider, IHostItemProvider itemProvider, string primaryCookie, string identifier, object container)
         {
-            return new Chart(identifier);
+            return new Chart();
         }
 
         public Microsoft.Office.Tools.Ribbon.RibbonFactory GetRibbonFactory()
@@ -107,9 +105,8 @@ namespace Microsoft.Office.Tools.Excel
     /// <summary>A chart placed on a sheet. It draws nothing: a renderer is not rebuilt here.</summary>
     public sealed class Chart : ISupportInitialize, IDisposable
     {
-        internal Chart(string identifier) { Name = identifier; }
+        internal Chart() { }
 
-        public string Name { get; }
         public System.Windows.Forms.DataSourceUpdateMode DefaultDataSourceUpdateMode { get; set; }
         public void BeginInit() { }
         public void EndInit() { }

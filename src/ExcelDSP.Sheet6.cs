@@ -259,10 +259,13 @@ namespace ExcelDSP
             ((Excel.Range)this.Range["$C$9", Type.Missing]).Value2 = this.fs;
 
             // 直流分の除去，規格化など
+            // A sound shorter than the window is padded with zeros to the window's length, so the
+            // display and the FFT window always lie within src. A silent sound is kept as it is.
             var a = root.dat.Detrend();
             var size = a.NormInf();
-            this.src = new double[a.Length];
-            for (int i = 0; i < src.Length; i++)
+            if (size == 0) size = 1;
+            this.src = new double[Math.Max(a.Length, this.length)];
+            for (int i = 0; i < a.Length; i++)
             {
                 this.src[i] = a[i] / size;
             }
@@ -297,9 +300,8 @@ namespace ExcelDSP
             {
                 MessageBox.Show("解析区間が全体のデータの範囲からはみ出しているため、開始時刻セルの値を自動調整します。");
                 this.startindex = this.src.Length - this.length;
-                // If the sound is shorter than the window, the subtraction above goes negative.
-                // This branch cannot be reached then, because the outer test requires length <=
-                // src.Length, so the clamp only matters if that test changes.
+                // src is never shorter than the window, so the subtraction above cannot go
+                // negative; the clamp only matters if that changes.
                 if (this.startindex < 0)
                 {
                     this.startindex = 0;

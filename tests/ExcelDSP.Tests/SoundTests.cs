@@ -30,7 +30,7 @@ namespace ExcelDSP.Tests
             return 2 * sum.Magnitude / x.Length;
         }
 
-        /// <summary>What the AM sheet must show from row 10 for a source x at a start index.</summary>
+        /// <summary>What the AM sheet must show from row 10 for a source x at a start index; past x's end, zeros.</summary>
         private void AssertWindow(double[] x, int rate, int start)
         {
             double mean = x.Average(), peak = x.Max(v => Math.Abs(v - mean));
@@ -40,7 +40,7 @@ namespace ExcelDSP.Tests
             for (int i = 0; i < 1024; i++)
             {
                 Assert.Equal((double)(start + i) / rate, time[i], 10);
-                Assert.Equal((x[start + i] - mean) / peak, src[i], 10);
+                Assert.Equal(start + i < x.Length ? (x[start + i] - mean) / peak : 0, src[i], 10);
                 Assert.Equal(src[i] + 1, env[i], 10);
             }
             Assert.Equal(rate, book.Num(am, "C9"));
@@ -70,11 +70,11 @@ namespace ExcelDSP.Tests
             Assert.Equal(2.0, book.Num(am, "H10"), 10);
         }
 
-        [Fact]
-        public void LoadAStereoFileAtAnotherRateAndCancel()
+        /// <summary>A 16-bit stereo wav at 16000 Hz of n samples in /tmp; its first channel as the sheet reads it.</summary>
+        private static (string, double[]) StereoFile(int n)
         {
             var path = Path.Combine(Path.GetTempPath(), "exceldsp-stereo.wav");
-            var x = Enumerable.Range(0, 16000).Select(i => 0.5 * Math.Sin(2 * Math.PI * 1000 * i / 16000.0) + 0.1).ToArray();
+            var x = Enumerable.Range(0, n).Select(i => 0.5 * Math.Sin(2 * Math.PI * 1000 * i / 16000.0) + 0.1).ToArray();
             using (var w = new BinaryWriter(File.Create(path)))
             {
                 w.Write("RIFF".ToCharArray()); w.Write(36 + 4 * x.Length); w.Write("WAVEfmt ".ToCharArray());
@@ -82,7 +82,24 @@ namespace ExcelDSP.Tests
                 w.Write("data".ToCharArray()); w.Write(4 * x.Length);
                 foreach (var v in x) { w.Write((short)(v * 32767)); w.Write((short)-32000); }
             }
-            var expected = x.Select(v => (short)(v * 32767) / 32768.0).ToArray();
+            return (path, x.Select(v => (short)(v * 32767) / 32768.0).ToArray());
+        }
+
+        [Fact]
+        public void LoadAFileShorterThanTheWindowAndAnalyseIt()
+        {
+            var (path, expected) = StereoFile(600);
+            Assert.StartsWith("解析区間が全体のデータの範囲からはみ出している", Assert.Single(book.Click(am, "buttonLoadFileSrc", path)));
+            AssertWindow(expected, 16000, 0);
+            Assert.Empty(book.Click(am, "buttonModDSB"));
+            Assert.Empty(book.Click(am, "buttonAnalDSB"));
+            Assert.Equal(16000.0 / 1024, book.Num(am, "L11"), 10);
+        }
+
+        [Fact]
+        public void LoadAStereoFileAtAnotherRateAndCancel()
+        {
+            var (path, expected) = StereoFile(16000);
             book.Click(am, "buttonLoadFileSrc", path);
             AssertWindow(expected, 16000, 0);
 

@@ -162,6 +162,7 @@ namespace ExcelDSP
 
             // 合い言葉長2秒のCos波を，やっと生成する。
             this.src = new double[(int)(2*fs)];
+            var write = true;
             for (int i = 0; i < src.Length; i++ )
             {
                 var time = (double)i / fs;
@@ -169,7 +170,7 @@ namespace ExcelDSP
                 src[i] = value;
                 // Cells are written only for the first window. The generated tone therefore always
                 // starts its display at time 0 and ignores the start-time cell in C4.
-                if (i < this.length)
+                if (write && i < this.length)
                 {
                     // 表示用セルへの書込も同時にしておく。
                     try
@@ -182,10 +183,9 @@ namespace ExcelDSP
                     catch
                     {
                         MessageBox.Show("データのセル書き込みに失敗しました。波形表示は機能しませんが、音として聴いてみることは可能です。");
-                        // After the first cell failure the whole loop stops, not just the cell
-                        // writes. Any samples not yet computed stay 0 in src, so the played tone
-                        // is cut short.
-                        break;
+                        // After the first cell failure only the cell writes stop; the rest of
+                        // the tone is still generated, so it plays in full.
+                        write = false;
                     }
                 }
             }
@@ -592,8 +592,10 @@ namespace ExcelDSP
             {
                 return;
             }
-            // A silent array has a peak of 0, and dividing by it would fill the array with NaN.
+            // A silent array has a peak of 0; it is played as it is, since dividing by 0 would
+            // fill it with NaN.
             var size = src.NormInf();
+            if (size == 0) size = 1;
             var length = src.Length;
             for (int i = 0; i < length; i++)
             {

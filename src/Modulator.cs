@@ -99,7 +99,7 @@ namespace ExcelDSP
             double[] s1 = new double[src.Length];
             // Output samples within dim of either end stay 0, because the kernel would reach
             // outside src there.
-            for (int i = dim; i < s1.Length - dim - 1; i++)
+            for (int i = dim; i < s1.Length - dim; i++)
             {
                 for (int k = 0; k < 201; k++)
                 {

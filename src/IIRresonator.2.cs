@@ -23,10 +23,10 @@ namespace ExcelDSP
         }
         private void IIRresonator_Change(Microsoft.Office.Interop.Excel.Range Target)
         {
-            // Edits to the input cells C3:C6 or E8:E10 make the current filter stale, so both
-            // buttons stay disabled until the filter is designed again.
+            // Edits to the input cells C3:C6 or the coefficients F8:F10 make the current filter
+            // stale, so both buttons stay disabled until the filter is designed again.
             if ((Target.Column == 3 && (Target.Row >= 3 && Target.Row <= 6)) ||
-                (Target.Column == 5 && (Target.Row >= 8 && Target.Row <= 10)))
+                (Target.Column == 6 && (Target.Row >= 8 && Target.Row <= 10)))
             {
                 buttonPlayFilt.Enabled = false;
                 buttonAppliSin.Enabled = false;

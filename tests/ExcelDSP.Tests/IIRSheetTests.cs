@@ -88,9 +88,9 @@ namespace ExcelDSP.Tests
         public void EditingTheInputsDisablesTheFilterButtons()
         {
             book.Click(iir, "buttonFilterDesign");
-            book.Edit(iir, "F9", "-0.9");
-            Assert.True(Designed);
             book.Edit(iir, "E9", "a2");
+            Assert.True(Designed);
+            book.Edit(iir, "F9", "-0.9");
             Assert.False(Designed);
 
             book.Run(() => iir.labelPleaseWait.Visible = true);
